@@ -91,8 +91,8 @@ public class ChangeFinger : MonoBehaviour {
 			break;
 		}
 
-		// Int range 0 to 3, so only cases 0 to 3 are reachable.
-		switch(Random.Range (0, 4)) {
+		// Int Random.Range excludes the max, so 0 to 4 matches the five tints.
+		switch(Random.Range (0, 5)) {
 		case 0:
 			Layer2.GetComponent<SpriteRenderer>().color = color1;
 			break;
