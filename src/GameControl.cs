@@ -213,6 +213,7 @@ public class GameControl : MonoBehaviour {
 		LooseLayer.GetComponent<LooseImages> ().FingerToPlace();
 		LooseLayer.GetComponent<LooseImages> ().UpdateSprites ();
 		looseScore.text = playScore.text;
+		bool sliding = Camera.GetComponent<CameraSlider>().target == LooseLayer;
 		Camera.GetComponent<CameraSlider>().target = LooseLayer;
 		if (Camera.transform.localPosition.x > 10) {
 			GetComponent<GameControl>().lose = false;
@@ -222,7 +223,8 @@ public class GameControl : MonoBehaviour {
 			PlayerPrefs.SetInt ("Score", count);
 		}
 
-		if (PlayerPrefs.GetString ("Music") != "Off") {
+		// The loss and slide sounds start once, on the call that turns the camera to the loss layer.
+		if (!sliding && PlayerPrefs.GetString ("Music") != "Off") {
 			GameObject.Find ("Loose Audio").GetComponent<AudioSource> ().Play ();
 			GameObject.Find ("Slide Audio").GetComponent<AudioSource> ().Play ();
 		}

@@ -158,9 +158,12 @@ public class GameTests {
 		ClickMatching ();
 		Run ("wait 1");
 		Color missed = ColorOf ("Main Cube");
+		int slides = Find ("Slide Audio").GetComponent<AudioSource> ().plays;
 		ClickWrong ();
 		Run ("wait 1.5");
 		Assert.Equal ("Loose Layer", Target ());
+		Assert.Equal (1, Find ("Loose Audio").GetComponent<AudioSource> ().plays);
+		Assert.Equal (slides + 1, Find ("Slide Audio").GetComponent<AudioSource> ().plays);
 		Assert.Equal ("1", TextOf ("Loose Score"));
 		Assert.Equal (missed, ColorOf ("Loose Cube"));
 		Assert.Equal (missed, ColorOf ("Blot Cube"));
