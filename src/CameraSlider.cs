@@ -16,10 +16,10 @@ public class CameraSlider : MonoBehaviour {
 		if (target) {
 			
 			
-			Vector3 point = GetComponent<Camera>().WorldToViewportPoint(new Vector3(target.position.x, target.position.y, target.position.z)); 
+			Vector3 point = GetComponent<Camera>().WorldToViewportPoint(target.position); 
 			// Offset between the target and the world point at the viewport centre at the target's
 			// depth, so the target ends centred.
-			Vector3 delta = new Vector3(target.position.x, target.position.y, target.position.z) - GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.5f, 0.5f, point.z));
+			Vector3 delta = target.position - GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.5f, 0.5f, point.z));
 			Vector3 destination = transform.position + delta;
 			transform.position = Vector3.SmoothDamp(transform.position, destination, ref velocity, dampTime);
 		}
